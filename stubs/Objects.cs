@@ -12,30 +12,23 @@ namespace UnityEngine
 		public string name;
 
 		/// <summary>
-		/// Copies the object with its children and components into the loaded scene; fields that point
-		/// inside the copied hierarchy point at the copy. Awake runs at once.
+		/// Copies the object with its children, components and active flags into the loaded scene;
+		/// Awake runs at once.
 		/// </summary>
 		public static GameObject Instantiate (GameObject original, Vector3 position, Quaternion rotation)
 		{
-			var map = new Dictionary<object, object> ();
-			GameObject copy = Copy (original, null, map);
+			GameObject copy = Copy (original, null);
 			copy.name = original.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			foreach (Component c in map.Values.OfType<Component> ())
-				foreach (FieldInfo f in c.GetType ().GetFields ())
-					if (f.GetValue (c) is object v && map.TryGetValue (v, out object n))
-						f.SetValue (c, n);
 			foreach (MonoBehaviour b in copy.GetComponentsInChildren<MonoBehaviour> ())
 				b.Call ("Awake");
 			return copy;
 		}
 
-		static GameObject Copy (GameObject o, Transform parent, Dictionary<object, object> map)
+		static GameObject Copy (GameObject o, Transform parent)
 		{
 			var g = new GameObject (o.name) { tag = o.tag, active = o.active };
-			map [o] = g;
-			map [o.transform] = g.transform;
 			g.transform.parent = parent;
 			g.transform.localPosition = o.transform.localPosition;
 			foreach (Component c in o.components.Skip (1)) {
@@ -44,10 +37,9 @@ namespace UnityEngine
 				if (k is MonoBehaviour b)
 					b.started = false;
 				g.components.Add (k);
-				map [c] = k;
 			}
 			foreach (Transform t in o.transform.children)
-				Copy (t.gameObject, g.transform, map);
+				Copy (t.gameObject, g.transform);
 			return g;
 		}
 

@@ -8,7 +8,6 @@ namespace UnityEngine.UI
 
 	public class InputField : Behaviour
 	{
-		public string text = "";
 	}
 
 	public class Image : Behaviour

@@ -7,13 +7,18 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>Each test plays the game through the host, with its own data folder.</summary>
-public abstract class Play
+public abstract class Play : IDisposable
 {
-	protected readonly string data = Directory.CreateTempSubdirectory ().FullName;
+	protected readonly string data = Directory.CreateTempSubdirectory ("runner").FullName;
 
 	protected Play ()
 	{
 		Environment.SetEnvironmentVariable ("RUNNER_DATA", data);
+	}
+
+	public void Dispose ()
+	{
+		Directory.Delete (data, true);
 	}
 
 	/// <summary>Runs the commands and returns the last screen.</summary>
