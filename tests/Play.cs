@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -72,10 +71,5 @@ public abstract class Play : IDisposable
 		while (!Shown ("Coins"))
 			Run ("map.OnTriggerExit2D check");
 		return Run ("playercontrols.OnTriggerEnter2D Coins");
-	}
-
-	protected static int Count (string name)
-	{
-		return Engine.objects.Count (g => g.name == name && g.activeInHierarchy);
 	}
 }
