@@ -48,6 +48,8 @@ public class playercontrols : MonoBehaviour
     private bool isckeck3;
     private bool isckeckkillthuong;
     private bool isCheck = true;
+    private Coroutine giapTimer;
+    private Coroutine weaponTimer;
     public bool checkground;
     public GameObject panelhead;
     public GameObject effcoins;
@@ -139,8 +141,11 @@ public class playercontrols : MonoBehaviour
             isckeckkillthuong = true;
         }
 
-        Instantiate(killkiem, gere.transform.position, transform.rotation);
-        Instantiate(killrong, gere.transform.position, transform.rotation);
+        // Only the weapon item that is active fires.
+        if (killkiem.activeSelf)
+            Instantiate(killkiem, gere.transform.position, transform.rotation);
+        if (killrong.activeSelf)
+            Instantiate(killrong, gere.transform.position, transform.rotation);
         if (isckeck2 == true)
         {
             isckeck1 = true;
@@ -160,8 +165,6 @@ public class playercontrols : MonoBehaviour
                     killthuong.SetActive(true);
                     isckeckkillthuong = true;
                 }
-                Instantiate(killkiem, gere.transform.position, transform.rotation);
-                Instantiate(killrong, gere.transform.position, transform.rotation);
             }
         }
     }
@@ -315,7 +318,10 @@ public class playercontrols : MonoBehaviour
             killrong.SetActive(true);
             mScriptChangeSound2.PlayAudio();
             killkiem.SetActive(false);
-            StartCoroutine(Afterkillrong(10f));
+            // A new weapon item restarts the ten seconds, so an earlier item's timer must not end it.
+            if (weaponTimer != null)
+                StopCoroutine(weaponTimer);
+            weaponTimer = StartCoroutine(Afterkillrong(10f));
             // Marks a weapon as active so attacks stop showing the default hit object.
             isckeck3 = true;
             killthuong.SetActive(false);
@@ -327,7 +333,9 @@ public class playercontrols : MonoBehaviour
             killrong.SetActive(false);
             mScriptChangeSound2.PlayAudio();
             killkiem.SetActive(true);
-            StartCoroutine(Afterkillkiem(10f));
+            if (weaponTimer != null)
+                StopCoroutine(weaponTimer);
+            weaponTimer = StartCoroutine(Afterkillkiem(10f));
             isckeck3 = true;
             killthuong.SetActive(false);
         }
@@ -336,7 +344,9 @@ public class playercontrols : MonoBehaviour
             Destroy(coll.gameObject);
             mScriptChangeSound2.PlayAudio();
             killgiap.SetActive(true);
-            StartCoroutine(After(10f));
+            if (giapTimer != null)
+                StopCoroutine(giapTimer);
+            giapTimer = StartCoroutine(After(10f));
             checkgiap = true;
         }
     }

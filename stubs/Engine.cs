@@ -11,7 +11,7 @@ namespace UnityEngine
 	/// <summary>The engine's own part, driven by the host: scenes by name in build order, and frames.</summary>
 	public static class Engine
 	{
-		internal class Routine
+		internal class Routine : Coroutine
 		{
 			public MonoBehaviour owner;
 			public IEnumerator steps;
@@ -136,6 +136,11 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		internal static float realtime;
 		internal static int frameCount;
+	}
+
+	/// <summary>A running coroutine, as StartCoroutine hands it out for StopCoroutine.</summary>
+	public class Coroutine
+	{
 	}
 
 	public class WaitForSeconds

@@ -183,11 +183,17 @@ namespace UnityEngine
 		}
 
 		/// <summary>Runs the routine up to its first yield now, then on from frame to frame.</summary>
-		public void StartCoroutine (IEnumerator routine)
+		public Coroutine StartCoroutine (IEnumerator routine)
 		{
 			var r = new Engine.Routine { owner = this, steps = routine };
 			if (r.Step ())
 				Engine.routines.Add (r);
+			return r;
+		}
+
+		public void StopCoroutine (Coroutine routine)
+		{
+			Engine.routines.Remove ((Engine.Routine)routine);
 		}
 
 		public void InvokeRepeating (string methodName, float time, float repeatRate)
