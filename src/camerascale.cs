@@ -2,15 +2,10 @@ using UnityEngine;
 
 public class camerascale : MonoBehaviour
 {
-	private float width;
-	private float height;
+	// Fixes the aspect at 1280 / 800 = 1.6 regardless of the screen's shape.
+	private float width = 1280;
+	private float height = 800;
 	// Use this for initialization
-	public camerascale ()
-	{
-		// Fixes the aspect at 1280 / 800 = 1.6 regardless of the screen's shape.
-		width = 1280;
-		height = 800;
-	}
 	void Start ()
 	{
 		Camera.main.aspect = width / height;
