@@ -36,7 +36,7 @@ public class LevelManager : MonoBehaviour
 		}
 		// index counts the flagged levels, so when flags run from level 1 upward this is the
 		// highest flagged button.
-		Animator a = allButton [index - 1].GetComponent<UnityEngine.UI.Button> ().GetComponentInChildren<Animator> ();
+		Animator a = allButton [index - 1].GetComponent<Button> ().GetComponentInChildren<Animator> ();
 		a.enabled = true;
 		
 	}

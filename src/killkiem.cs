@@ -18,7 +18,7 @@ public class killkiem : MonoBehaviour
 		if (coll.gameObject.tag=="boss") {
 			// The explosion appears at the boss's position and lasts 0.4 s. The projectile is used
 			// up by the first boss it hits.
-			GameObject Hieuungno=Instantiate (effno,coll.transform.position,Quaternion.identity)as GameObject;
+			GameObject Hieuungno=Instantiate (effno,coll.transform.position,Quaternion.identity);
 			Destroy (Hieuungno,0.4f);
 			Destroy (coll.gameObject);	
 			Destroy (gameObject);	

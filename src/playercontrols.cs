@@ -248,7 +248,7 @@ public class playercontrols : MonoBehaviour
         {
             Destroy(coll.gameObject);
             kTra += 1;
-            GameObject eff = Instantiate(effcoins, coll.transform.position, Quaternion.identity) as GameObject;
+            GameObject eff = Instantiate(effcoins, coll.transform.position, Quaternion.identity);
             Destroy(eff, 0.3f);
             power.fillAmount += 0.02f;
             demcoins += 1;

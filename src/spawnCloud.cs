@@ -17,7 +17,7 @@ public class spawnCloud : MonoBehaviour {
     public void SpwanCloud1()
     {
         // Picks any cloud prefab; an empty array would make the index fail.
-        random = UnityEngine.Random.Range(0, cloud1.Length);
+        random = Random.Range(0, cloud1.Length);
         Instantiate(cloud1[random], transform.position, Quaternion.identity);
     }
 }

@@ -75,8 +75,8 @@ public class spwan : MonoBehaviour
     public void Spwan()
     {
 
-        checkmaps = UnityEngine.Random.Range(0, maps.Length);
-        checkcoin = UnityEngine.Random.Range(0, coin.Length);
+        checkmaps = Random.Range(0, maps.Length);
+        checkcoin = Random.Range(0, coin.Length);
         // Only map 0 also spawns a coin pattern, at the same position.
         if (checkmaps == 0)
         {
