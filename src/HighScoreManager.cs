@@ -55,8 +55,8 @@ public class HighScoreManager : MonoBehaviour
 		name10 = PlayerPrefs.GetString ("name10");
 
 		//score
-		high1 = PlayerPrefs.GetInt ("score1");
 		// A score slot that was never written reads as 0 and is displayed as 0.
+		high1 = PlayerPrefs.GetInt ("score1");
 		high2 = PlayerPrefs.GetInt ("score2");
 		high3 = PlayerPrefs.GetInt ("score3");
 		high4 = PlayerPrefs.GetInt ("score4");
