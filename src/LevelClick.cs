@@ -22,8 +22,8 @@ public class LevelClick : MonoBehaviour
 	/// </summary>
 	public void OnLevelCLick (int level)
 	{
-		List<LevelComplete> s = FileManager.GetAllLevelComplete ();
-		LevelComplete currentLevel = s [level - 1];
+		List<LevelComplete> mListLevelComplete = FileManager.GetAllLevelComplete ();
+		LevelComplete currentLevel = mListLevelComplete [level - 1];
 		if (currentLevel.isLevelComplete == true) {
 			print ("level click " + level);
 			PlayerPrefs.SetInt (FileManager.KEY_CURRENT_LEVEL, level);

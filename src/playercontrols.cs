@@ -14,7 +14,7 @@ public class playercontrols : MonoBehaviour
     /// <summary>
     /// Static so the coin count survives as a class value; Start resets it to 0 each run.
     /// </summary>
-    public static int kTra = 0;
+    public static int totalcoins = 0;
     public Image power;
     public Text gold;
     public GameObject boss;
@@ -43,9 +43,9 @@ public class playercontrols : MonoBehaviour
     private int exitDem;
     private bool checkP;
     private bool checkgiap;
-    private bool isckeck1;
-    private bool isckeck2;
-    private bool isckeck3;
+    private bool isAirAttack;
+    private bool isJumping;
+    private bool checkweapon;
     private bool isckeckkillthuong;
     private bool isCheck = true;
     private Coroutine giapTimer;
@@ -68,21 +68,21 @@ public class playercontrols : MonoBehaviour
         killgiap.SetActive(false);
         killkiem.SetActive(false);
         _GameOver.SetActive(false);
-        kTra = 0;
+        totalcoins = 0;
     }
     void Update()
     {
         boss.SetActive(true);
-        gold.text = "" + kTra;
+        gold.text = "" + totalcoins;
         // Checked every frame for exactly 50, so the counter is zeroed here to keep the boost from
         // retriggering. At 0.02 fill per coin, 50 coins fill the meter to 1.
         if (demcoins == 50)
         {
             checkP = true;
-            // Boost speeds the whole game by half; PrintfAfter restores 1 after 10 seconds of
+            // Boost speeds the whole game by half; Afterpower restores 1 after 10 seconds of
             // scaled time, about 6.7 real seconds.
             Time.timeScale = 1.5f;
-            StartCoroutine(PrintfAfter(10f));
+            StartCoroutine(Afterpower(10f));
             power.fillAmount = 0;
             demcoins = 0;
             checkpower.SetActive(true);
@@ -100,7 +100,7 @@ public class playercontrols : MonoBehaviour
         }
     }
  
-    IEnumerator After(float Seconds)
+    IEnumerator Afterkillgiap(float Seconds)
     {
         yield return new WaitForSeconds(Seconds);
         checkgiap = false;
@@ -109,19 +109,19 @@ public class playercontrols : MonoBehaviour
     IEnumerator Afterkillkiem(float Seconds)
     {
         yield return new WaitForSeconds(Seconds);
-        isckeck3 = false;
+        checkweapon = false;
         killkiem.SetActive(false);
     }
     IEnumerator Afterkillrong(float Seconds)
     {
         yield return new WaitForSeconds(Seconds);
-        isckeck3 = false;
+        checkweapon = false;
         killrong.SetActive(false);
     }
     /// <summary>
     /// Ends the power boost, and also hides the game over panel.
     /// </summary>
-    IEnumerator PrintfAfter(float seconds)
+    IEnumerator Afterpower(float seconds)
     {
         yield return new WaitForSeconds(seconds);
         Time.timeScale = 1;
@@ -135,7 +135,7 @@ public class playercontrols : MonoBehaviour
         mScriptChangeSound2.PlayAudio();
         timeattack = Time.time;
         // The default hit object only shows when no weapon item is active.
-        if (isckeck3 == false)
+        if (checkweapon == false)
         {
             killthuong.SetActive(true);
             isckeckkillthuong = true;
@@ -146,12 +146,12 @@ public class playercontrols : MonoBehaviour
             Instantiate(killkiem, gere.transform.position, transform.rotation);
         if (killrong.activeSelf)
             Instantiate(killrong, gere.transform.position, transform.rotation);
-        if (isckeck2 == true)
+        if (isJumping == true)
         {
-            isckeck1 = true;
+            isAirAttack = true;
             // An attack within 0.3 seconds of a jump while airborne plays the combo animation
             // instead of the default hit.
-            if (isckeck1 == true && timeattack - timejump < 0.3f)
+            if (isAirAttack == true && timeattack - timejump < 0.3f)
             {
                 player.SetBool("combox", true);
                 killthuong.SetActive(false);
@@ -160,7 +160,7 @@ public class playercontrols : MonoBehaviour
             if (timeattack - timejump > 0.3f)
             {
                 player.SetBool("combox", false);
-                if (isckeck3 == false)
+                if (checkweapon == false)
                 {
                     killthuong.SetActive(true);
                     isckeckkillthuong = true;
@@ -185,19 +185,19 @@ public class playercontrols : MonoBehaviour
 
             dem++;
             timejump = Time.time;
-            isckeck2 = true;
+            isJumping = true;
             rg.velocity = new Vector2(0, jumpHight);
             player.SetBool("jump", true);
             player.SetBool("jump2", false);
             player.SetBool("combox", false);
             if (dem == 2)
             {
-                isckeck2 = true;
+                isJumping = true;
                 rg.velocity = new Vector2(0, jumpHight);
                 player.SetBool("jump2", true);
                 player.SetBool("combox", false);
             }
-            if (isckeck1 == false)
+            if (isAirAttack == false)
             {
 
                 player.SetBool("tiepdat", true);
@@ -224,8 +224,8 @@ public class playercontrols : MonoBehaviour
         {
             print("xxx");
             isCheck = true;
-            isckeck1 = false;
-            isckeck2 = false;
+            isAirAttack = false;
+            isJumping = false;
             player.SetBool("running", true);
             player.SetBool("jump", false);
             player.SetBool("jump2", false);
@@ -247,7 +247,7 @@ public class playercontrols : MonoBehaviour
         if (coll.gameObject.tag == "Coins")
         {
             Destroy(coll.gameObject);
-            kTra += 1;
+            totalcoins += 1;
             GameObject eff = Instantiate(effcoins, coll.transform.position, Quaternion.identity);
             Destroy(eff, 0.3f);
             power.fillAmount += 0.02f;
@@ -323,7 +323,7 @@ public class playercontrols : MonoBehaviour
                 StopCoroutine(weaponTimer);
             weaponTimer = StartCoroutine(Afterkillrong(10f));
             // Marks a weapon as active so attacks stop showing the default hit object.
-            isckeck3 = true;
+            checkweapon = true;
             killthuong.SetActive(false);
         }
         if (coll.gameObject.tag == "itemkiem")
@@ -336,7 +336,7 @@ public class playercontrols : MonoBehaviour
             if (weaponTimer != null)
                 StopCoroutine(weaponTimer);
             weaponTimer = StartCoroutine(Afterkillkiem(10f));
-            isckeck3 = true;
+            checkweapon = true;
             killthuong.SetActive(false);
         }
         if (coll.gameObject.tag == "itembaove")
@@ -346,7 +346,7 @@ public class playercontrols : MonoBehaviour
             killgiap.SetActive(true);
             if (giapTimer != null)
                 StopCoroutine(giapTimer);
-            giapTimer = StartCoroutine(After(10f));
+            giapTimer = StartCoroutine(Afterkillgiap(10f));
             checkgiap = true;
         }
     }
